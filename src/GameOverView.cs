@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class GameOverView : GenericInterfaceView {
+	#region methods
+	
+	public GameOverView(){}
+	
+	public override void PerformClickActions(GameObject button)
+	{
+		base.PerformClickActions(button);
+		
+		if(button.name == AllButtons.RestartButton_GameOver.ToString())
+		{
+			Debug.Log("Instructions");
+			correspondingController.LoadNewScene(SceneNames.Level1.ToString(),true, LoadingDirection.Default);
+		}
+		
+		if(button.name == AllButtons.MainMenuButton_GameOver.ToString())
+		{
+			Debug.Log("Instructions");
+			correspondingController.LoadNewScene(SceneNames.TitleScreen.ToString(),true, LoadingDirection.Default);
+		}
+		
+	}
+	#endregion
+}
