@@ -214,6 +214,65 @@ public enum SuportedLanguages
 	EN, FR, ES, DE, IT, RU, JP, KR, CN, PT
 	
 }
+public enum AllButtons
+{
+	PlayButton_TitleScreen, SettingsButton_TitleScreen, RewardButton_TitleScreen, BackButton_TitleScreen,
+	BackButton_Menu, ClearData, Credits_Settings, NextLanguage_Settings, NextPage_Settings, PreviousPage_Settings,
+	UpgradeButton_Upgrades, NextButton_Upgrades, ShopButton_Upgrades, RateButton_Upgrades, LaterButton_Upgrades,
+	NeverButton_Upgrades, NextCarButton_Upgrades, PreviousCarButton_Upgrades, Gift_Button,
+	Normal_0_Trans_Button, Gun_1_Trans_Button, Drill_2_Trans_Button, Helicopter_3_Trans_Button,
+	NextButton_Upgrades2, QuickButton_Upgrades2, Rech_Button_Upgrades2, SkinsButton_Upgrades2, UpgradesButton_Upgrades2,
+	BuyButton_BG, CancelButton_BG, ShopNextPack, ShopPreviousPack, CloseButton_ShopPopup,
+	Item_Power_Coin, Item_Power_RMB, Item_Repair_Coin, Item_Repair_RMB, Item_Time_Coin, Item_Time_RMB,
+	NextWorldButton_LevelSelect, PreviousWorldButton_LevelSelect, QL1, QL2,
+	AccelerationButton_InGameInterface, BrakeButton_InGameInterface, FrontButton_InGameInterface, BackButton_InGameInterface,
+	FireButton_InGameInterface, MenuButton_InGameInterface, InGameItem1, InGameItem2, InGameItem3,
+	GunButton, DrillButton, HelicopterButton,
+	MenuButton_InGameMenuPopup, ResumeButton_InGameMenuPopup, RestartButton_InGameMenuPopup,
+	ContinuetButton_InGameLevelCompletedPopup, MenuButton_InGameLevelCompletedPopup, RestartButton_InGameLevelCompletedPopup,
+	WatchVideo_InGameLevelCompletedPopup, MenuButton_InGameGameCompletedPopup, RestartButton_InGameGameCompletedPopup,
+	RestartButton_GameOver, MainMenuButton_GameOver, YesButton_ConfirmationPopup, NoButton_ConfirmationPopup,
+	CloseButton_StoryPopup, CloseBtn_Info_PopUp, Confirm_EnterButton, Confirm_CancelButton,
+	Quick_EnterButton, Quick_CancelButton, UnLock_EnterButton, UnLock_CancelButton
+}
+public enum GUIInterfaceNames
+{
+	GameOver
+}
+/// <summary>
+/// Each name is set as a trigger on an Animator by its string, so it must match the trigger name
+/// in the animation controller.
+/// </summary>
+public enum AnimTriggers
+{
+	StartIntro, StartIntroReverse, StartCar, StartReverseCylinder2, StartSelectedLevel, Play, ReverseAnimationShop
+}
+/// <summary>
+/// Same order as TransformMode. Each name plus "_id" is a text id.
+/// </summary>
+public enum CarTransforms
+{
+	Truck, Gun, Drill, Helicopter
+}
+/// <summary>
+/// The car script index in CarScriptsManager: 0 Truck, 1 FireTruck, 2 Drill, 3 Chopper.
+/// </summary>
+public enum CarType
+{
+	Truck, FireTruck, Drill, Chopper
+}
+public enum Colectables
+{
+	Coins, Life, Artefact, TimeBonus
+}
+public enum FadeTween
+{
+	FadeTo, FadeFrom
+}
+public enum ColorTween
+{
+	ColorTo
+}
 /// <summary>
 /// The parent is the object the popup was opened on, as passed to ILoader.LoadPopup.
 /// </summary>
@@ -242,6 +301,14 @@ public delegate void LifeChanged(float currentLife, bool up);
 public delegate void ObjectColected(Colectables colectedObject);
 public delegate void NextTransform(TransformMode transformMode);
 public delegate void NextTutorial();
+public delegate void CarIsDead();
+public delegate void FinishReached();
+public delegate void CarAnimationComplete(int currentTransform);
+public delegate void CarAnimationReverseComplete(int currentTransform, int oldTransform);
+public delegate void ButtonDown(GameObject button);
+public delegate void ButtonUp(GameObject button);
+public delegate void ButtonPressed(GameObject button);
+public delegate void ButtonHover(GameObject button);
 
 /// <summary>
 /// Scene and interface loads can run with a transition. onMiddleTransitionReached fires at the
@@ -489,4 +556,47 @@ public interface ILogo
 
 	void ShowLogo();
 	void DestroyLogo();	
+}
+public interface IInput
+{
+	event ButtonDown onButtonDown;
+	event ButtonUp onButtonUp;
+	event ButtonPressed onButtonPressed;
+	event ButtonHover onButtonHover;
+	event ScreenTouch onScreenTouch;
+	event ScreenTouchMoved onScreenTouchMoved;
+	event ScreenTouchEnded onScreenTouchEnded;
+
+	void TriggerButtonDownEvent(GameObject button);
+	void TriggerButtonUpEvent(GameObject button);
+	void TriggerButtonPressedEvent(GameObject button);
+	void TriggerButtonHoverEvent(GameObject button);
+	void TriggerScreenTouchEvent(Vector2 position);
+	void TriggerScreenMovedEvent(Vector2 position, GameObject button);
+	void TriggerScreenTouchEndedEvent(Vector2 position);
+
+	/// <summary>
+	/// Touches are turned into button events by raycasting from this camera.
+	/// </summary>
+	void SetCamera(Camera camera);
+}
+public interface ICar
+{
+	event FinishReached onFinishReached;
+	event CarIsDead onCarIsDead;
+	event ObjectColected onObjectColected;
+
+	void Move(UserInput input);
+	void InitializePositionForColectables();
+	/// <summary>
+	/// A negative damage heals.
+	/// </summary>
+	void ApplyDamage(float damage);
+}
+public interface ICloudSave<T>
+{
+	event LoadingDone onCloudLoadingDone;
+}
+public interface ILevelController
+{
 }

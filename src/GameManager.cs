@@ -498,7 +498,7 @@ public class GameManager : Singleton<GameManager>
         
         DebugMessages.Write("cloud load event received-> "+error);
         
-        if(error==LoadMessages.LOADED_SUCCESFULL){
+        if(error==LoadMessages.SUCCESS){
             saveLoaded=true;
         }else{
             LoadLocalData();
@@ -510,7 +510,7 @@ public class GameManager : Singleton<GameManager>
         saveManger.onLoadingDone-=LocalLoadingIsDone;
         DebugMessages.Write("load event received-> "+error);
         
-        if(LoadMessages.LOADED_SUCCESFULL==error){
+        if(LoadMessages.SUCCESS==error){
             saveLoaded=true;
         }
     }

@@ -143,7 +143,7 @@ public class InGameInterfaceView : GenericInterfaceView
 	
 	void UpdateColectables(Colectables colectedObject)
 	{
-		if(colectedObject == Colectables.Coin)
+		if(colectedObject == Colectables.Coins)
 		{
 			LevelController.coinsLocal+=1;
 		}

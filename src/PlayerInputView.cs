@@ -290,7 +290,7 @@ public class PlayerInputView : MonoBehaviour
         DebugMessages.Write("PerformButtonClickActions" + button.name);
         // 如果点击的是truckbutton
         if (button.name == TransformButtons.TruckButton.ToString() &&
-            LevelController.Instance.WhatTutorialType == TutorialType.none &&
+            LevelController.Instance.WhatTutorialType == TutorialType.tutorial_none &&
             !GameObject.Find("TimeCounter(Clone)"))
         {
             GameManager.Instance.GetSoundManager().AddFxSound(SoundNames.HUD_ButtonTransform);
@@ -313,7 +313,7 @@ public class PlayerInputView : MonoBehaviour
                     flag = true;
                 }
             }
-            else if (LevelController.Instance.WhatTutorialType == TutorialType.none)
+            else if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
                 flag = true;
             }
@@ -348,7 +348,7 @@ public class PlayerInputView : MonoBehaviour
                     flag = true;
                 }
             }
-            else if (LevelController.Instance.WhatTutorialType == TutorialType.none)
+            else if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
                 flag = true;
             }
@@ -375,7 +375,7 @@ public class PlayerInputView : MonoBehaviour
                     flag = true;
                 }
             }
-            else if (LevelController.Instance.WhatTutorialType == TutorialType.none)
+            else if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
                 flag = true;
             }

@@ -63,7 +63,7 @@ public class SettingsView : GenericMenuInterfaceView
         if (button.name == AllButtons.Credits_Settings.ToString())
         {
             // Credits loads a new scene, so this view's handlers are turned off straight after.
-            GameManager.Instance.GetAssetLoader().LoadNewScene(SceneNames.Credits.ToString());
+            GameManager.Instance.GetAssetLoader().LoadNewScene(SceneNames.Credits.ToString(), true, LoadingDirection.Default);
             DisableGenericInterfaceView();
         }
     }

@@ -106,7 +106,7 @@ public class StoryTellingPopup : GenericPopup
 		}
 
 
-		if(TextManager.currentLanguage == Language.English)
+		if(TextManager.currentLanguage == SuportedLanguages.EN)
 		{
 			specialSound = new SpecialSounds(voiceOver, null);
 			GameManager.Instance.GetSoundManager().AddSpecialSound(specialSound, false);

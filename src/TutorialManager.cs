@@ -49,7 +49,7 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     void DestroyAccArrow(Keys key)
     {
-        if (key == Keys.acceleration)
+        if (key == Keys.up)
         {
             if (arrowAcc)
             {
