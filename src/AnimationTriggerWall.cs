@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class AnimationTriggerWall : MonoBehaviour
+{
+	public void DestroyWall() { }
+}

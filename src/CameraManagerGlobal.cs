@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class CameraManagerGlobal : MonoBehaviour
+{
+	public static Camera guiCamera, popupCamera, mainCamera;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class CloudSaveManager : ICloudSave<SavedProperties>
+{
+	public event LoadingDone onCloudLoadingDone;
+}

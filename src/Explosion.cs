@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class Explosion : MonoBehaviour
+{
+	public void expl() { }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class InGameCameraManager : MonoBehaviour
+{
+	public void ChangeCamera(Keys key) { }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class RectMaskEffect : MonoBehaviour
+{
+	public void StartMaskEffect() { }
+}

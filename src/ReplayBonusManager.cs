@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class ReplayBonusManager
+{
+	public static string GetTimeDifference() { return ""; }
+}

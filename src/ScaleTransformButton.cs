@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class ScaleTransformButton : MonoBehaviour
+{
+	public void SetDefaultScale() { }
+}

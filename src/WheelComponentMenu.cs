@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// SKELETON
+public class WheelComponentMenu : MonoBehaviour
+{
+	public static void TriggerUpdateWheelEvent() { }
+}
