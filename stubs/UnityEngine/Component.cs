@@ -108,7 +108,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken, started, enabledCalled;
+		internal bool awoken, startCalled, enabledCalled;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 

@@ -71,7 +71,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				if (type.IsAssignableFrom(typeof(GameObject))) { found.Add(go); continue; }
 				foreach (Component c in go.components)
-					if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) found.Add(c);
+					if (type.IsInstanceOfType(c)) found.Add(c);
 			}
 			return found.ToArray();
 		}
@@ -141,7 +141,7 @@ namespace UnityEngine
 
 		static bool IsSerialized(FieldInfo f)
 		{
-			if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) return false;
+			if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || f.IsLiteral) return false;
 			if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) return false;
 			Type t = f.FieldType;
 			if (typeof(Delegate).IsAssignableFrom(t)) return false;
@@ -167,7 +167,7 @@ namespace UnityEngine
 				return copy;
 			}
 			if (t.IsValueType) return value;
-			if (engine || t.IsSerializable)
+			if (engine || (t.Attributes & TypeAttributes.Serializable) != 0)
 			{
 				object copy = Activator.CreateInstance(t, true);
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))

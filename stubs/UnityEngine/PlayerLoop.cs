@@ -33,14 +33,14 @@ namespace UnityEngine
 			Time.Advance(deltaTime);
 			List<MonoBehaviour> now = behaviours.ToList();
 			foreach (MonoBehaviour b in now)
-				if (Running(b) && !b.started) { b.started = true; Messages.Call(b, "Start"); }
+				if (Running(b) && !b.startCalled) { b.startCalled = true; Messages.Call(b, "Start"); }
 			if (Time.timeScale > 0)
-				foreach (MonoBehaviour b in now) if (Running(b) && b.started) Messages.Call(b, "FixedUpdate");
-			foreach (MonoBehaviour b in now) if (Running(b) && b.started) Messages.Call(b, "Update");
+				foreach (MonoBehaviour b in now) if (Running(b) && b.startCalled) Messages.Call(b, "FixedUpdate");
+			foreach (MonoBehaviour b in now) if (Running(b) && b.startCalled) Messages.Call(b, "Update");
 			foreach (MonoBehaviour b in now) if (!b.destroyed && b.awoken && !b.gameObject.isAsset) b.RunInvokes();
 			foreach (MonoBehaviour b in now) if (!b.destroyed && b.awoken && !b.gameObject.isAsset) b.RunCoroutines();
-			foreach (MonoBehaviour b in now) if (Running(b) && b.started) Messages.Call(b, "LateUpdate");
-			foreach (MonoBehaviour b in now) if (Running(b) && b.started) Messages.Call(b, "OnGUI");
+			foreach (MonoBehaviour b in now) if (Running(b) && b.startCalled) Messages.Call(b, "LateUpdate");
+			foreach (MonoBehaviour b in now) if (Running(b) && b.startCalled) Messages.Call(b, "OnGUI");
 			foreach (var d in toDestroy.ToList())
 				if (d.at <= Time.time) { toDestroy.Remove(d); if (!d.obj.destroyed) DestroyNow(d.obj); }
 			Application.FinishLoad();
