@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Each tween is one iTween component on the tweened object. After its delay (scaled time) it moves
+/// Each tween is one iTween component on the tweened object. After its delay (scaled time, unless "ignoretimescale") it moves
 /// the value along the ease curve over its time, sets the end value exactly, sends "oncomplete" to
 /// "oncompletetarget" (default: the tweened object) and removes itself. Hash keys are read in any case.
 /// </summary>
@@ -26,7 +26,7 @@ public class iTween : MonoBehaviour
 	Hashtable args;
 	Kind kind;
 	EaseType easeType;
-	bool isLocal, isFloat, started;
+	bool isLocal, isFloat, started, ignoreTimeScale;
 	float time, delay, runningTime;
 	Vector3 v0, v1;
 	Renderer[] renderers;
@@ -81,6 +81,7 @@ public class iTween : MonoBehaviour
 		tween.time = Float(args, "time", 1f);
 		tween.delay = Float(args, "delay", 0f);
 		tween.isLocal = args["islocal"] is bool && (bool)args["islocal"];
+		tween.ignoreTimeScale = args["ignoretimescale"] is bool && (bool)args["ignoretimescale"];
 		object ease = args["easetype"];
 		EaseType parsed;
 		if (ease is EaseType)
@@ -235,14 +236,15 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
+		float step = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		if (delay > 0f)
 		{
-			delay -= Time.deltaTime;
+			delay -= step;
 			return;
 		}
 		if (!started)
 			Begin();
-		runningTime += Time.deltaTime;
+		runningTime += step;
 		if (runningTime < time)
 		{
 			Apply(Ease(easeType, runningTime / time), false);
