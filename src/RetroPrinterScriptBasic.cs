@@ -1,8 +1,33 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
-// SKELETON
+/// <summary>
+/// Typewriter text: types each piece into this object's TextMesh a character at a time, on scaled
+/// time; a typed piece stays for a while before the next one replaces it.
+/// </summary>
 public class RetroPrinterScriptBasic : MonoBehaviour
 {
-	public void StartWriteText(List<string> pieces) { }
+	public float characterDelay = 0.03f;
+	public float pieceDelay = 2f;
+
+	public void StartWriteText(List<string> pieces)
+	{
+		StopAllCoroutines();
+		StartCoroutine(WriteText(pieces));
+	}
+
+	IEnumerator WriteText(List<string> pieces)
+	{
+		TextMesh mesh = GetComponent<TextMesh>();
+		for (int p = 0; p < pieces.Count; p++)
+		{
+			if (p > 0) yield return new WaitForSeconds(pieceDelay);
+			for (int i = 1; i <= pieces[p].Length; i++)
+			{
+				mesh.text = pieces[p].Substring(0, i);
+				yield return new WaitForSeconds(characterDelay);
+			}
+		}
+	}
 }

@@ -42,6 +42,9 @@ public class TitleScreenController : GenericMenuInterfaceController
 			Debug.Log("wait: " + diff);
 		}else{
 			int.TryParse(diff, out currentAwardToday);
+			loader.LoadPopup(PopupNames.Reward_PopUp.ToString(), gameObject);
+			reward = GameObject.Find(PopupNames.Reward_PopUp.ToString());
+			reward.GetComponent<RewardPopUp>().SetRewards(currentAwardToday);
 		}
 	}
 
