@@ -1,6 +1,9 @@
 using UnityEngine;
+using System.Collections.Generic;
 
-// SKELETON
+/// <summary>
+/// The level select's pack and world panels on the round platform, for SelectLevelController.
+/// </summary>
 public class LevelSelectObjects : MonoBehaviour
 {
 	[System.Serializable]
@@ -17,5 +20,25 @@ public class LevelSelectObjects : MonoBehaviour
 	}
 	public LevelSelectPack[] levelSelectPacks;
 	public LevelSelectWorld[] levelSelectWorld;
-	public void SetNames() { }
+
+	/// <summary>
+	/// Pack N shows its name, "Phase N" and its story: what fits storyText's collider there, the
+	/// rest on storyText2. World N shows "World N".
+	/// </summary>
+	public void SetNames()
+	{
+		IMultilanguage textManager = Singleton<GameManager>.Instance.GetTextmanager();
+		for (int i = 0; i < levelSelectPacks.Length; i++)
+		{
+			LevelSelectPack pack = levelSelectPacks[i];
+			textManager.GetTextWithoutFormating("pack" + (i + 1) + "Name_id", pack.packText.GetComponent<TextMesh>());
+			pack.phaseNameText.GetComponent<TextMesh>().text = textManager.GetText(TextIds.phase_id.ToString()) + " " + (i + 1);
+			List<string> story = textManager.GetTextToMatchColliderTypeWriter("pack" + (i + 1) + "Story_id", pack.storyText.GetComponent<TextMesh>());
+			pack.storyText.GetComponent<TextMesh>().text = story[0];
+			story.RemoveAt(0);
+			pack.storyText2.GetComponent<TextMesh>().text = string.Join("\n", story.ToArray());
+		}
+		for (int i = 0; i < levelSelectWorld.Length; i++)
+			levelSelectWorld[i].titleText.GetComponent<TextMesh>().text = textManager.GetText(TextIds.world_id.ToString()) + " " + (i + 1);
+	}
 }

@@ -50,10 +50,10 @@ public class MenuController : Singleton<MenuController>, IMenuController
 			yield return new WaitForSeconds(wait);
 		if (interfaceToDestroy != null)
 			Destroy(interfaceToDestroy);
-		// The upgrades panel belongs to Upgrades2 and goes with it.
-		if (upgradesMenu != null)
+		// The upgrades panel belongs to Upgrades2 and stays while the shop opened from it is shown.
+		if (upgradesMenu != null && menuInterface != MenuInterfaces.Shop && menuInterface != MenuInterfaces.Upgrades2)
 			Destroy(upgradesMenu);
-		if (menuInterface == MenuInterfaces.Upgrades2)
+		if (menuInterface == MenuInterfaces.Upgrades2 && upgradesMenu == null)
 			upgradesMenu = Open(MenuInterfaces.Upgrades2_Menu);
 		GameObject menu = Open(menuInterface);
 

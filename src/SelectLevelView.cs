@@ -22,6 +22,9 @@ public class SelectLevelView : GenericMenuInterfaceView
     {
         base.Start();
         selectLevelController = gameObject.GetComponent<SelectLevelController>();
+        item1Num = GameObject.Find("Item1Num").GetComponent<TextMesh>();
+        item2Num = GameObject.Find("Item2Num").GetComponent<TextMesh>();
+        item3Num = GameObject.Find("Item3Num").GetComponent<TextMesh>();
     }
 
     public override void AllWasLoaded(string currentInterface)
