@@ -12,13 +12,14 @@ public class GameOverView : GenericInterfaceView {
 		if(button.name == AllButtons.RestartButton_GameOver.ToString())
 		{
 			Debug.Log("Instructions");
-			correspondingController.LoadNewScene(SceneNames.Level1.ToString(),true, LoadingDirection.Default);
+			correspondingController.LoadNewScene(GameStatus.currentLevel,true, LoadingDirection.Default);
 		}
 		
 		if(button.name == AllButtons.MainMenuButton_GameOver.ToString())
 		{
 			Debug.Log("Instructions");
-			correspondingController.LoadNewScene(SceneNames.TitleScreen.ToString(),true, LoadingDirection.Default);
+			Singleton<GameManager>.Instance.SetInterfaceToLoad(MenuInterfaces.TitleScreen);
+			correspondingController.LoadNewScene(SceneNames.Garage_Small.ToString(),true, LoadingDirection.Default);
 		}
 		
 	}

@@ -37,6 +37,7 @@ public class OutOfTimePopup : GenericPopup {
 		}
 		
 		if(button.name == AllButtons.MenuButton_InGameLevelCompletedPopup.ToString()){
+			Time.timeScale = 1;
 			Singleton<LevelController>.Instance.LoadNextGameScene();
 			ClosePopup();
 			DisablePopup();
