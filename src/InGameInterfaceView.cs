@@ -156,9 +156,8 @@ public class InGameInterfaceView : GenericInterfaceView
 		if(colectedObject == Colectables.TimeBonus)
 		{
 			Debug.Log("de modificat timpul");
-			// The time manager gets a negative value for a time bonus here, while the time boost
-			// passes ItemManager.addTime.
-			timeManager.UpdateTime(-10f);
+			// UpdateTime adds its value to the clock, so a time bonus gives ten seconds.
+			timeManager.UpdateTime(10f);
 		}
 	}
 	

@@ -22,12 +22,17 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 		TextMesh mesh = GetComponent<TextMesh>();
 		for (int p = 0; p < pieces.Count; p++)
 		{
-			if (p > 0) yield return new WaitForSeconds(pieceDelay);
+			for (IEnumerator wait = Wait(true); p > 0 && wait.MoveNext(); ) yield return wait.Current;
 			for (int i = 1; i <= pieces[p].Length; i++)
 			{
 				mesh.text = pieces[p].Substring(0, i);
-				yield return new WaitForSeconds(characterDelay);
+				for (IEnumerator wait = Wait(false); wait.MoveNext(); ) yield return wait.Current;
 			}
 		}
+	}
+
+	protected virtual IEnumerator Wait(bool betweenPieces)
+	{
+		yield return new WaitForSeconds(betweenPieces ? pieceDelay : characterDelay);
 	}
 }
