@@ -54,7 +54,7 @@ public class MenuController : Singleton<MenuController>, IMenuController
 		if (upgradesMenu != null && menuInterface != MenuInterfaces.Shop && menuInterface != MenuInterfaces.Upgrades2)
 			Destroy(upgradesMenu);
 		if (menuInterface == MenuInterfaces.Upgrades2 && upgradesMenu == null)
-			upgradesMenu = Open(MenuInterfaces.Upgrades2_Menu);
+			upgradesMenu = (GameObject)Instantiate(Resources.Load("MenuInterfaces/" + MenuInterfaces.Upgrades2_Menu));
 		GameObject menu = Open(menuInterface);
 
 		// The menu's controller adds its view in Start; a frame later the view listens from its own
@@ -66,7 +66,7 @@ public class MenuController : Singleton<MenuController>, IMenuController
 		TriggerMenuInterfaceWasLoadedEvent(menuInterface.ToString());
 	}
 
-	// Named as the menu, since the popups find the menus by name.
+	// Named as the menu, since the popups find the menus by name; the Upgrades2 panel keeps its clone name.
 	GameObject Open(MenuInterfaces menuInterface)
 	{
 		GameObject menu = (GameObject)Instantiate(Resources.Load("MenuInterfaces/" + menuInterface));

@@ -390,7 +390,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
             // An open panel is reused and only its price and text change.
             if (buyConfirmation == null)
             {
-                GameObject.Find("Upgrades2_Menu").GetComponent<Animator>().SetTrigger("ReverseAnimation");
+                GameObject.Find("Upgrades2_Menu(Clone)").GetComponent<Animator>().SetTrigger("ReverseAnimation");
                 Invoke("InstantiateSkinsUpgradePrefab", 1f);
             }
             else

@@ -9,7 +9,6 @@ static class Program
 
 	static int Main()
 	{
-		PlayerPrefs.folder = Environment.GetEnvironmentVariable("UNITY_PREFS_DIR") ?? PlayerPrefs.folder;
 		BootScene.Place();
 		if (!BootScene.RunToFirstScene(frameLimit)) {
 			Console.WriteLine("No scene opened within " + frameLimit + " frames.");
