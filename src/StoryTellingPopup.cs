@@ -120,7 +120,7 @@ public class StoryTellingPopup : GenericPopup
 		{
 			storyText.gameObject.GetComponent<RetroPrinterScriptBasic>().StartWriteText(textList);
 		}
-		soundVolume = GameManager.Instance.GetSoundManager().GetFxVolume();
+		soundVolume = GameManager.Instance.GetSoundManager().GetMusicVolume();
 		GameManager.Instance.GetSoundManager().SetMusicVolume(soundVolume / 3);
 
 	}

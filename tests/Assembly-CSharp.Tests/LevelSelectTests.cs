@@ -37,13 +37,16 @@ public class LevelSelectTests : GarageMenusTest
 	[Fact]
 	public void PacksWorldsAndALevelLeadToItsScene()
 	{
-		BootIntoGarage(MenuInterfaces.LevelSelect);
+		BootIntoGarage(MenuInterfaces.LevelSelect, saved => { saved.musicVolume = 0.6f; saved.fxVolume = 0.45f; });
 		Platform("Platform_Cylinder1");
 		PopupIsOpen(PopupNames.StoryTelling_Popup);
 		Assert.False(Status.savedProperties.showStory[0]);
 		PlayerLoop.Run(1f);
+		// The story ducks the music to a third of it; Close gives it back.
+		Assert.Equal(0.2f, GameManager.Instance.GetSoundManager().GetMusicVolume(), 3);
 		Click(AllButtons.CloseButton_StoryPopup);
 		PopupClosed(PopupNames.StoryTelling_Popup);
+		Assert.Equal(0.6f, GameManager.Instance.GetSoundManager().GetMusicVolume());
 		Assert.Equal("Desert", Path);
 
 		Arrow(AllButtons.NextWorldButton_LevelSelect);
