@@ -220,6 +220,7 @@ public class InGameInterfaceView : GenericInterfaceView
 	{
 		DebugMessages.Write("EnableGenericInterfaceView"+gameObject.name);
 		GenericCar.onLifeChanged-= UpdateLife;
+		playerController.onObjectColected-= UpdateColectables;
 		LevelController.onCarScriptChanged -= CarScriptChanged;
 		
 		base.DisableGenericInterfaceView();

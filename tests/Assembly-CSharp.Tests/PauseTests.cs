@@ -20,6 +20,11 @@ public class PauseTests : LevelScene
 		Assert.Equal(left, Level.GetTimeManager().GetFloatTime());
 		RunToPlay();
 		Assert.Equal(1, Time.timeScale);
+		// The HUD enabled again counts a coin once.
+		string coins = Text("CoinsText");
+		SendTrigger(GameObject.FindGameObjectWithTag("Coins"));
+		Frames(1);
+		Assert.Equal((int.Parse(coins) + 1).ToString(), Text("CoinsText"));
 
 		Click("MenuButton_InGameInterface");
 		Popup("InGameMenu_Popup");
