@@ -15,6 +15,12 @@ public abstract partial class GarageScene : Host
 
 	protected GarageScene()
 	{
+		Register();
+	}
+
+	// The garage's prefabs and its scene hook; level tests that end in the garage call it too.
+	internal static void Register()
+	{
 		RegisterPrefabs();
 		Application.sceneLoaded += PlaceScene;
 	}

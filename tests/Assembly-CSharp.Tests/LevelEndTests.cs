@@ -53,18 +53,27 @@ public class LevelEndTests : LevelScene
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 
-	// The last level of the last pack ends with the game-complete story and the game is done.
+	// The last level of the last pack ends with the game-complete story and the game is done; Close
+	// returns to the garage on the title screen.
 	[Fact]
 	public void LastLevelTellsTheEndOfTheStory()
 	{
+		GarageScene.Register();
 		BootToTitle();
 		Status.AllPacks[4].worlds.ForEach(w => w.done = true);
 		OpenLevel(4, 2, 4);
 		SendTrigger(Find("Finish"));
 		Popup("StoryTelling_PopupLevel");
 		Assert.True(Status.gameDone);
-		Until(() => Text("PopupText").Length > 0, "the story typed");
+		Until(() => Text("StoryPopupText").Length > 0, "the story typed");
+		Frames(8);
+		string complete = GameManager.Instance.GetTextmanager().GetText(TextIds.gameCompleteStoryPopup_id.ToString());
+		Assert.StartsWith(Text("StoryPopupText").Replace('\n', ' '), complete);
 		Assert.Null(GameObject.Find("LevelCompleted_Popup"));
+
+		Click("CloseButton_StoryPopup");
+		Until(() => Application.loadedLevelName == "Garage_Small" && MenuController.Instance
+			&& MenuController.Instance.GetCurrentInterface() == MenuInterfaces.TitleScreen && GameObject.Find("TitleScreen"), "the title screen");
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 

@@ -48,7 +48,7 @@ public abstract class LevelScene : Host
 		("LevelCompleted_Popup", typeof(InGameLevelCompletedPopUp), new[] { "ExperienceValueText", "CoinsValueText", "TotalCoinsValueText", endButtons[0], endButtons[1] }),
 		("LevelFailed_Popup", typeof(InGameLevelCompletedPopUp), new[] { "ExperienceValueText", "CoinsValueText", "TotalCoinsValueText", endButtons[0], endButtons[1] }),
 		("LevelFailedContinue_Popup", typeof(OutOfTimePopup), new[] { endButtons[0], endButtons[1], "ContinuetButton_InGameLevelCompletedPopup", "WatchVideo_InGameLevelCompletedPopup" }),
-		("StoryTelling_PopupLevel", typeof(StoryTellingPopupLevel), new[] { "PopupText", "CloseButton_StoryPopup" }),
+		("StoryTelling_PopupLevel", typeof(StoryTellingPopup), new[] { "StoryPopupText", "CloseButton_StoryPopup" }),
 		("Shop_Popup", typeof(ShopPopup), new[] { "CloseButton_ShopPopup" }),
 		("Confirm_Popup", typeof(ConfirmPopup), new string[0]),
 		("Tutorial_Transform", typeof(TutorialPopup), new[] { "CloseButton_StoryPopup" }),
