@@ -320,6 +320,7 @@ public class SettingsController : GenericMenuInterfaceController
 
 	public override void OnDestroy ()
 	{
+		if (eventsAdded) RemoveEvents();
 		base.OnDestroy ();
 	}
 }

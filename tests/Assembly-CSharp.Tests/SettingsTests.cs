@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,6 +57,21 @@ public class SettingsTests : GarageScene
 		Click(AllButtons.BackButton_Menu);
 		MenuIsOpen(MenuInterfaces.TitleScreen);
 		Assert.False(GameObject.Find("Settings"));
+
+		// A Settings menu opened again: one page step, one arrow click.
+		Click(AllButtons.SettingsButton_TitleScreen);
+		MenuIsOpen(MenuInterfaces.Settings);
+		int clicks = ArrowClicks();
+		Click(AllButtons.NextPage_Settings);
+		Assert.False(GameObject.Find("Page01"));
+		Assert.True(GameObject.Find("Page02"));
+		Assert.Equal(clicks + 1, ArrowClicks());
 		Assert.Empty(PlayerLoop.exceptions);
+	}
+
+	static int ArrowClicks()
+	{
+		return CameraManagerGlobal.guiCamera.gameObject.GetComponents<AudioSource>()
+			.Sum(source => source.oneShots.Count(shot => shot.clip.name == SoundNames.Sett_ButtonArrow_Click.ToString()));
 	}
 }
