@@ -61,8 +61,8 @@ public class SaveManager : ISave<SavedProperties>, ISave<SavedPacks>
 	}
 
 	/// <summary>
-	/// The new-game settings and packs 0 to 2. Upgrade prices by [car][upgrade][colour] are
-	/// 100 x (upgrade x 4 + colour), so upgrade 0 colour 0 costs 0: owned. Skin 0 is owned.
+	/// The new-game settings and packs 0 to 2. Upgrade 0 is the base each car owns, with its one
+	/// colour; upgrade prices by [car][upgrade][colour] are 100 x (upgrade x 4 + colour). Skin 0 is owned.
 	/// </summary>
 	static SavedProperties NewProperties()
 	{
@@ -76,8 +76,8 @@ public class SaveManager : ISave<SavedProperties>, ISave<SavedPacks>
 		for (int car = 0; car < 4; car++) {
 			saved.carUpgrades[car] = new int[3][];
 			for (int upgrade = 0; upgrade < 3; upgrade++) {
-				saved.carUpgrades[car][upgrade] = new int[4];
-				for (int colour = 0; colour < 4; colour++)
+				saved.carUpgrades[car][upgrade] = new int[upgrade == 0 ? 1 : 4];
+				for (int colour = 0; colour < saved.carUpgrades[car][upgrade].Length; colour++)
 					saved.carUpgrades[car][upgrade][colour] = 100 * (upgrade * 4 + colour);
 			}
 		}

@@ -25,7 +25,7 @@ public class UpgradesTests : GarageMenusTest
 	[Fact]
 	public void APreviewIsCancelledOrBoughtWithCoinsAndQuickUpgradeIsOfferedUnpaid()
 	{
-		BootIntoGarage(MenuInterfaces.Upgrades2, saved => saved.coinsGlobal = 1000);
+		BootIntoGarage(MenuInterfaces.Upgrades2, saved => saved.coinsGlobal = 6000);
 		Assert.Equal("400", PriceOn(1, 0));
 		Assert.Equal("Locked", PriceOn(1, 1));
 
@@ -45,9 +45,9 @@ public class UpgradesTests : GarageMenusTest
 		Click(AllButtons.BuyButton_BG);
 		PlayerLoop.Run(1.1f);
 		SavedProperties saved = Saved();
-		Assert.Equal(600, saved.coinsGlobal);
+		Assert.Equal(5600, saved.coinsGlobal);
 		Assert.Equal(0, saved.carUpgrades[0][1][0]);
-		Assert.Equal("600", TextOf("CoinsText"));
+		Assert.Equal("5600", TextOf("CoinsText"));
 		Assert.True(UpgradeButton(1, 0).transform.Find("Owned").gameObject.activeSelf);
 		Assert.Equal("500", PriceOn(1, 1));
 		Assert.True(Shows(0, "Upgrade1"));
@@ -60,7 +60,18 @@ public class UpgradesTests : GarageMenusTest
 		Click(AllButtons.Quick_CancelButton);
 		PopupClosed(PopupNames.QuickLevel_Popup);
 		Assert.False(Status.isMaxByCurrentCar(0));
-		Assert.Equal(600, Status.GetTotalCoins());
+		Assert.Equal(5600, Status.GetTotalCoins());
+
+		// Every colour of upgrades 1 and 2 bought: the car is at its max and the quick offer goes.
+		foreach (var (upgrade, colour) in new[] { (1, 1), (1, 2), (1, 3), (2, 0), (2, 1), (2, 2), (2, 3) })
+		{
+			Preview(upgrade, colour);
+			Click(AllButtons.BuyButton_BG);
+			PlayerLoop.Run(1.6f);
+		}
+		Assert.Equal(0, Saved().coinsGlobal);
+		Assert.True(Status.isMaxByCurrentCar(0));
+		Assert.False(Menus.upgradesMenu.transform.Find("CenterElements/QuickSecondUpgrades/QuickButton_Upgrades2").gameObject.activeSelf);
 	}
 
 	[Theory]
