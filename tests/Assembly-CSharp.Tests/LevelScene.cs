@@ -140,6 +140,13 @@ public abstract class LevelScene : Host
 		return Find(name).GetComponent<TextMesh>().text;
 	}
 
+	// Whether the form's body is shown with its unfolding played (its Animator done).
+	protected static bool Unfolded(int form)
+	{
+		GameObject body = GameObject.Find("Body_Transformation0" + form);
+		return body != null && !body.GetComponent<Animator>().enabled;
+	}
+
 	// Runs until the popup is open and has slid in (it takes clicks from then on).
 	protected static GameObject Popup(string name)
 	{

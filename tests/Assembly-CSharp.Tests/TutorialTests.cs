@@ -12,12 +12,6 @@ public class TutorialTests : LevelScene
 
 	static void Until(TutorialType step) { Until(() => Level.WhatTutorialType == step, step.ToString()); }
 
-	static bool Unfolded(int form)
-	{
-		GameObject body = GameObject.Find("Body_Transformation0" + form);
-		return body != null && !body.GetComponent<Animator>().enabled;
-	}
-
 	// Closes a tutorial popup and runs until the game is back at full speed.
 	static void Close(string popup)
 	{
