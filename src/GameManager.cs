@@ -284,9 +284,8 @@ public class GameManager : Singleton<GameManager>
         
         DebugMessages.Write("Start game manager");
         
-        // The cloud path only subscribes to its completion event, so gameStatus stays null until
-        // the cloud data arrives or it falls back to local loading. Everything below reads
-        // gameStatus straight away.
+        // The cloud path also loads the local save, so gameStatus is set before everything below
+        // reads it.
         if(useCloudSave)LoadCloudData();  
         else LoadLocalData();
 
@@ -398,7 +397,11 @@ public class GameManager : Singleton<GameManager>
     }
     private void ShowPublisherVideo(){
         // EndPublisherVideo stays subscribed. The video manager is never cleared here, so the
-        // chain continues no matter how ShowVideo ends.
+        // chain continues no matter how ShowVideo ends. Without a video the logo comes next.
+        if(videoManager==null){
+            EndPublisherVideo();
+            return;
+        }
         videoManager.onVideoComplete+=EndPublisherVideo;
         videoManager.ShowVideo();
     }
@@ -407,7 +410,11 @@ public class GameManager : Singleton<GameManager>
     }
     private void ShowDeveloperLogo(){
         // The logo prefab is created before the animation starts so the logo manager has something
-        // to animate.
+        // to animate. Without a logo Update moves on as if it had closed.
+        if(logoManager==null){
+            logoClosed=true;
+            return;
+        }
         Instantiate(logo);
         logoManager.onLogoAnimationComplete+=LogoAnimationIsComplete;
         logoManager.ShowLogo();
@@ -453,6 +460,7 @@ public class GameManager : Singleton<GameManager>
     private void LoadCloudData(){
         
         cloudSaveManager.onCloudLoadingDone+=CloudLoadingIsDone;
+        LoadLocalData();
     }
     
     private void LoadLocalData(){

@@ -363,6 +363,9 @@ public class GameStatus
 					if (AllPacks[currentLevelProperties.currentPack].worlds[i].done == false) {
 						Debug.Log ("world " + i);
 						packIsDone = false;
+						// Play goes on at the start of a world still to finish.
+						currentLevelProperties.currentWorld = i;
+						currentLevelProperties.currentLevel = 0;
 					}
 				}
 				if (packIsDone == true) {

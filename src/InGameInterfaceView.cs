@@ -55,6 +55,8 @@ public class InGameInterfaceView : GenericInterfaceView
 	
 	private float timeTodestroy;
 	
+	private Color timeColor;
+	
 	public override void Start()
 	{	
 		base.Start();
@@ -91,6 +93,7 @@ public class InGameInterfaceView : GenericInterfaceView
 		lifeText=GameObject.Find("HealthText").GetComponent<TextMesh>();
 		coinsText=GameObject.Find("CoinsText").GetComponent<TextMesh>();
 		timeText=GameObject.Find("TimeText").GetComponent<TextMesh>();
+		timeColor=timeText.color;
 		XPText=GameObject.Find("XPText").GetComponent<TextMesh>();
 		
 		item1Text=GameObject.Find("Item1Num").GetComponent<TextMesh>();
@@ -176,13 +179,14 @@ public class InGameInterfaceView : GenericInterfaceView
 			}
 			else if(timeManager.GetFloatTime()<=5)
 			{	
-				// The red colour is never set back, so it stays red even after added time lifts
-				// the clock above 5 seconds.
+				// Red for the last 5 seconds; added time that lifts the clock above them gives the
+				// colour back.
 				timeText.color=Color.red;
 				timeText.text=timeManager.GetFormatedTime();
 			}
 			else
 			{	
+				timeText.color=timeColor;
 				timeText.text=timeManager.GetFormatedTime();
 			}
 			
@@ -267,7 +271,9 @@ public class InGameInterfaceView : GenericInterfaceView
 
 				ItemManager.speedRate=1.2f;
 
-				StartCoroutine(ShowPowerUpEffect());
+				// A boost still running gives way to this one, which lasts its own ten seconds.
+				StopCoroutine("ShowPowerUpEffect");
+				StartCoroutine("ShowPowerUpEffect");
 
 			}
 			else
@@ -408,6 +414,10 @@ public class InGameInterfaceView : GenericInterfaceView
 
 	IEnumerator ShowPowerUpEffect()
 	{
+		if(powerEffect!=null)
+		{
+			Destroy(powerEffect);
+		}
 		powerEffect=Instantiate(Resources.Load<GameObject>("Effects/PowerEffect"),Vector3.zero,Quaternion.identity) as GameObject;
 		powerEffect.transform.parent=effectParent.transform;
 		powerEffect.transform.localPosition=Vector3.zero;
@@ -459,7 +469,7 @@ public class InGameInterfaceView : GenericInterfaceView
 
 		}
 		// Resets both rates to 1 and destroys the effect; this runs only if the coroutine
-		// finishes, so stopping it early leaves the boosted rates in place.
+		// finishes, so a boost that gives way to a new one leaves the rates to it.
 		OnPowerUpCompleteTween();
 	}
 

@@ -276,9 +276,9 @@ public class LevelController : Singleton<LevelController>, ILevelController
     }
 
     /// <summary>
-    /// Restores the coin layout from saved progress. An empty saved list means a first visit: all
-    /// coin positions are recorded. Otherwise any "Coins" object whose exact position is not in the
-    /// list was collected before and is removed.
+    /// Restores the coin layout from saved progress. An empty saved list with no coin total means a
+    /// first visit: all coin positions are recorded. Otherwise any "Coins" object whose exact
+    /// position is not in the list was collected before and is removed.
     /// </summary>
     private void UpdateCoinsInLevel()
     {
@@ -293,7 +293,7 @@ public class LevelController : Singleton<LevelController>, ILevelController
 
         List<Vector3> remainingCoins = gameStatus.GetCoinsPosition( currentLevelProperties );
 
-        if (remainingCoins.Count == 0)
+        if (remainingCoins.Count == 0 && gameStatus.AllPacks[currentLevelProperties.currentPack].worlds[currentLevelProperties.currentWorld].levels[currentLevelProperties.currentLevel].totalCoins == 0)
         {
             List<float> coinX = new List<float>();
             List<float> coinY = new List<float>();
@@ -611,7 +611,7 @@ public class LevelController : Singleton<LevelController>, ILevelController
 
     private void Update()
     {
-        if (Input.GetKeyDown( KeyCode.Escape ))
+        if (Input.GetKeyDown( KeyCode.Escape ) && counterAnimator != null)
         {
             counterAnimator.enabled = true;
         }

@@ -44,7 +44,7 @@ public class RewardPopUp : MonoBehaviour {
     {
         int total = 0;
         if (day == 0) { yesterday.text = "NOT PLAYED"; }
-        else { yesterday.text = bonusForReplay[(day - 1)] + " COINS"; }
+        else { yesterday.text = bonusForReplay[Mathf.Min(day - 1, bonusForReplay.Length - 1)] + " COINS"; }
 
         if (day >= bonusForReplay.Length)
         {

@@ -44,6 +44,8 @@ public class StoryTellingPopup : GenericPopup
 	public override void Start()
 	{
 		base.Start();
+		// Kept from the start, so a close before the music is lowered restores what it was.
+		soundVolume = GameManager.Instance.GetSoundManager().GetMusicVolume();
 		StartCoroutine(InitalizeText());
 
 		if (gameObject.name.Contains("Level") && GameManager.Instance.GetGameStatus().savedProperties.neveShowRate)
@@ -159,6 +161,8 @@ public class StoryTellingPopup : GenericPopup
 
 	public override void ClosePopup ()
 	{
+		// A text still waiting to start would lower the music after the close.
+		StopAllCoroutines();
 		GameManager.Instance.GetSoundManager().SetMusicVolume(soundVolume);
 		base.ClosePopup();
 	}

@@ -53,6 +53,24 @@ public class BoostsTests : LevelScene
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 
+	// A second power boost within ten seconds lasts ten seconds from its press, under one effect.
+	[Fact]
+	public void SecondPowerBoostLastsItsOwnTenSeconds()
+	{
+		StartLevel(edit: saved => saved.propPowerCount = 2);
+		Click("InGameItem1");
+		PlayerLoop.Run(5f);
+		Click("InGameItem1");
+		float secondAt = Time.time;
+		PlayerLoop.Run(6f);
+		Assert.Equal(1.2f, ItemManager.speedRate);
+		Assert.Single(Object.FindObjectsOfType(typeof(Transform)), t => ((Transform)t).name == "PowerEffect(Clone)");
+		Until(() => ItemManager.speedRate == 1, "the power's end");
+		Assert.InRange(Time.time - secondAt, 9.5f, 10.5f);
+		Assert.Null(GameObject.Find("PowerEffect(Clone)"));
+		Assert.Empty(PlayerLoop.exceptions);
+	}
+
 	// A boost button takes no second press for a second, while its mask clears from bottom to top.
 	[Fact]
 	public void ButtonWaitsASecondWhileItsMaskClears()

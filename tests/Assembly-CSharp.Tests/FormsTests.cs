@@ -88,6 +88,27 @@ public class FormsTests : LevelScene
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 
+	// The gun's fire direction not in the scene yet when the gun truck starts: it waits for it, then shoots.
+	[Fact]
+	public void GunWaitsForItsFireDirection()
+	{
+		StartLevel();
+		GameObject direction = Truck.transform.Find("Body/Body_Transformation01/SecondPointDirection").gameObject;
+		direction.SetActive(false);
+		SendTrigger(Find("GunBox"));
+		Frames(1);
+		Buttons.TriggerButtonDownEvent(Find("GunButton"));
+		Until(() => Truck.GetComponent<FireTruck>() != null && Truck.GetComponent<FireTruck>().enabled, "the gun truck's start");
+		Frames(3);
+		direction.SetActive(true);
+		Until(() => Unfolded(1), "the gun unfolded");
+		SendTrigger(Crate(30), "OnTriggerStay");
+		Input.SetKey(KeyCode.Space, true);
+		Until(() => Object.FindObjectsOfType(typeof(Bullet)).Length > 1, "a shot");
+		Input.SetKey(KeyCode.Space, false);
+		Assert.Empty(PlayerLoop.exceptions);
+	}
+
 	// A crate's and a wall's life by the level's pack and world: the wall stands half a point short of it.
 	[Theory]
 	[InlineData(0, 0, 25, 20)]

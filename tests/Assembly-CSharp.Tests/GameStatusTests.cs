@@ -33,6 +33,21 @@ public class GameStatusTests : Host
 		Assert.False(status.gameDone);
 	}
 
+	// World 1 done while world 2 is still to finish: play goes on at world 2's start.
+	[Fact]
+	public void UnlockNextLevel_AWorldDoneBesideAnUnfinishedOne_MovesToThatWorld()
+	{
+		GameStatus status = NewGame();
+		status.GetWorld(0, 0).done = true;
+		status.SetCurrentLevel(0, 1, 4);
+
+		status.UnlockNextLevel();
+
+		CurrentLevelProperties now = status.GetCurretnLevelProperties();
+		Assert.Equal((0, 2, 0), (now.currentPack, now.currentWorld, now.currentLevel));
+		Assert.False(status.LevelIsDone(now));
+	}
+
 	[Fact]
 	public void UnlockNextLevel_PastTheLastPack_EndsTheGame()
 	{

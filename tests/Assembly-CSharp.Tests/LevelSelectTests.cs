@@ -84,6 +84,20 @@ public class LevelSelectTests : GarageMenusTest
 		Until(() => Application.loadedLevelName == "Pack0_World0_Level0", "the level's scene");
 	}
 
+	// A story closed before its text has started leaves the music as it was.
+	[Fact]
+	public void StoryClosedEarlyLeavesTheMusic()
+	{
+		BootIntoGarage(MenuInterfaces.LevelSelect, saved => saved.musicVolume = 0.6f);
+		Platform("Platform_Cylinder1");
+		PopupIsOpen(PopupNames.StoryTelling_Popup);
+		PlayerLoop.Run(0.3f);
+		Click(AllButtons.CloseButton_StoryPopup);
+		PopupClosed(PopupNames.StoryTelling_Popup);
+		PlayerLoop.Run(1f);
+		Assert.Equal(0.6f, GameManager.Instance.GetSoundManager().GetMusicVolume());
+	}
+
 	[Fact]
 	public void PacksAndWorldsWrapAround()
 	{

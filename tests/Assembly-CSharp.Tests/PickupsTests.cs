@@ -55,6 +55,21 @@ public class PickupsTests : LevelScene
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 
+	// A level whose coins were all taken has none on replay.
+	[Fact]
+	public void AllCoinsTakenStayGoneOnReplay()
+	{
+		StartLevel();
+		GameObject[] coins = Coins();
+		foreach (GameObject coin in coins) SendTrigger(coin);
+		Until(() => coins.All(c => !c), "the coins flown to the HUD");
+		SendTrigger(Find("Finish"));
+		Popup("LevelCompleted_Popup");
+		OpenLevel(0, 0, 0);
+		Assert.Empty(Coins());
+		Assert.Empty(PlayerLoop.exceptions);
+	}
+
 	// Life never goes above 100, by a life bonus or a repair, and shows no less than 0.
 	[Fact]
 	public void LifeStopsAt100AndShowsNoLessThan0()

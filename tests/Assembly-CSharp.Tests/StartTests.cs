@@ -57,6 +57,22 @@ public class StartTests : Host
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 
+	// Video and logo are off by default: the chain goes straight on. A cloud save, which never answers
+	// here, leaves the local save in use.
+	[Theory]
+	[InlineData(false, false, false)]
+	[InlineData(true, true, true)]
+	public void StartsWithoutVideoOrLogoAndWithTheCloudSave(bool video, bool logo, bool cloud)
+	{
+		GameManager manager = BootScene.Place();
+		manager.showVideo = video;
+		manager.showLogo = logo;
+		manager.cloudSave = cloud;
+		Assert.True(BootScene.RunToFirstScene(600));
+		Assert.Equal(SceneNames.IntroCinematic.ToString(), Application.loadedLevelName);
+		Assert.Empty(PlayerLoop.exceptions);
+	}
+
 	[Fact]
 	public void PopupOpensUnderItsNameSlidesInAndReportsItsOpenerOnClose()
 	{
