@@ -54,7 +54,8 @@ public class CarTransformManager : MonoBehaviour
 	private void OnDestroy()
 	{
 		TransformController.onCarAnimationComplete -= AnimationComplete;
-		DisableCarTransformManager();
+		if (playerInputController != null)
+			DisableCarTransformManager();
 	}
 
 	void AnimationComplete(int currentTransform)

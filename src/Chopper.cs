@@ -195,9 +195,8 @@ public class Chopper : GenericCar
         particleSystem.transform.position = carRigidbody.transform.position;
         particleSystem.transform.eulerAngles = new Vector3(carRigidbody.transform.eulerAngles.x - 90, carRigidbody.transform.eulerAngles.y, carRigidbody.transform.eulerAngles.z);
     
-        // Removes the dust after 5 s. A second spawn within that time replaces the field, so only
-        // the latest one is destroyed here.
-        Invoke("DestroyParticleSystemHelicopter", 5f);
+        // Removes each dust after 5 s, also when a second spawn within that time replaces the field.
+        Destroy(particleSystem, 5f);
     }
 
     void DestroyParticleSystemHelicopter()

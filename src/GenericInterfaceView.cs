@@ -71,8 +71,9 @@ public abstract class GenericInterfaceView : MonoBehaviour {
 	}
 	public virtual void OnDestroy() {
 		// Detaches the click handler from the shared input manager; skipped if the view never got
-		// enabled.
+		// enabled. A view gone before its interface loaded stops waiting for it.
 		DisableGenericInterfaceView();
+		if(assetsLoader != null) assetsLoader.onInterfaceWasLoaded -= AllWasLoaded;
 	}
 	public virtual void Update () {
 

@@ -18,9 +18,9 @@ public class HUDFPS : MonoBehaviour {
 	
 	void  Update () {
 		timeleft -= Time.deltaTime;
-		// Sums instantaneous rates scaled by timeScale; when paused with timeScale 0 the result
-		// reads 0.
-		accum += Time.timeScale/Time.deltaTime;
+		// Sums instantaneous rates scaled by timeScale; a paused frame (timeScale 0, no delta)
+		// adds 0.
+		accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0;
 		++frames;
 		
 		// Interval ended - update GUI text and start new interval

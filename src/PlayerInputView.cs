@@ -285,6 +285,14 @@ public class PlayerInputView : MonoBehaviour
         DisableInterface();
     }
 
+    // Also when the view goes before its interface was loaded and enabled.
+    void OnDestroy()
+    {
+        TransformController.onCarAnimationComplete -= CarAnimation;
+        TransformController.onCarAnimationReverseComplete -= ChangeButton;
+        if (assetsLoader != null) assetsLoader.onInterfaceWasLoaded -= AllWasLoaded;
+    }
+
     void PerformButtonClickActions(GameObject button)
     {
         DebugMessages.Write("PerformButtonClickActions" + button.name);

@@ -195,6 +195,8 @@ public class TransformController : MonoBehaviour
 	public void StartNewTransform(int carTransform, bool disable = false)
 	{
 		disableTransform = disable;
+		// The body on screen is the old one while a switch is still pending.
+		activeAnimator = oldAnimator;
 
 		if (possibleTransforms[activeAnimator] == null)
 		{

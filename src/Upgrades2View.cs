@@ -127,12 +127,12 @@ public class Upgrades2View : GenericMenuInterfaceView
         {
             StartCoroutine(ShowMask());
             upgradesController.CancelUpgrade();
-            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallBuy_Click);
+            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallCancel_Click);
         }
         if (button.name == AllButtons.BuyButton_BG.ToString())
         {
             StartCoroutine(ShowMask());
-            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallCancel_Click);
+            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallBuy_Click);
             // With no skins prefab manager, the buy applies to the upgrade. Skins 0 to 2 are
             // bought directly; higher skins go through Confirm_Popup with PurchaseType 18.
             if (upgradesController.skinesPrefabManager == null)

@@ -50,9 +50,6 @@ public class UpgradesConfirmation : MonoBehaviour {
     {
         instance = this;
         GameObject temp = GameObject.Find("PriceNumberText");
-        cancelButton = GameObject.Find("CancelButton_BG");
-
-        StartCoroutine(DelayButton());
 
         //Look for the purhcase number field 
         while(temp == null)
@@ -60,6 +57,9 @@ public class UpgradesConfirmation : MonoBehaviour {
             temp = GameObject.Find("PriceNumberText");
             yield return null;
         }
+        cancelButton = GameObject.Find("CancelButton_BG");
+
+        StartCoroutine(DelayButton());
 
         upgradeTitleText = GameObject.Find("UpgradeTitleText").GetComponent<TextMesh>();
         while(textmanager == null)
