@@ -293,7 +293,7 @@ public class LevelController : Singleton<LevelController>, ILevelController
 
         List<Vector3> remainingCoins = gameStatus.GetCoinsPosition( currentLevelProperties );
 
-        if (remainingCoins.Count == 0 && gameStatus.AllPacks[currentLevelProperties.currentPack].worlds[currentLevelProperties.currentWorld].levels[currentLevelProperties.currentLevel].totalCoins == 0)
+        if (remainingCoins.Count == 0 && gameStatus.GetLevel().totalCoins == 0)
         {
             List<float> coinX = new List<float>();
             List<float> coinY = new List<float>();
