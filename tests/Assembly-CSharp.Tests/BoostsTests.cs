@@ -6,7 +6,7 @@ public class BoostsTests : LevelScene
 {
 	static bool Masked(int item) { return Find("IconMask" + item).renderer.enabled; }
 
-	// Job 15: power gives +20% speed and damage (a shot hits for 12) for ten seconds, repair 50 life,
+	// Power gives +20% speed and damage (a shot hits for 12) for ten seconds, repair 50 life,
 	// time 30 seconds, each spending one item and covering its icon with the cooldown mask; with none
 	// left the item's button offers to buy more, which stays unpaid.
 	[Fact]
@@ -64,7 +64,7 @@ public class BoostsTests : LevelScene
 		float secondAt = Time.time;
 		PlayerLoop.Run(6f);
 		Assert.Equal(1.2f, ItemManager.speedRate);
-		Assert.Single(Object.FindObjectsOfType(typeof(Transform)), t => ((Transform)t).name == "PowerEffect(Clone)");
+		Assert.Single(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "PowerEffect(Clone)");
 		Until(() => ItemManager.speedRate == 1, "the power's end");
 		Assert.InRange(Time.time - secondAt, 9.5f, 10.5f);
 		Assert.Null(GameObject.Find("PowerEffect(Clone)"));

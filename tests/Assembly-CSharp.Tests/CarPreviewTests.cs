@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 5: the car preview (Upgrades1).
+// The car preview (Upgrades1).
 public class CarPreviewTests : GarageMenusTest
 {
 	[Fact]

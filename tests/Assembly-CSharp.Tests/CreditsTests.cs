@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 4, the credits scene, opened from the settings' second page.
+// The credits scene, opened from the settings' second page.
 public class CreditsTests : GarageScene
 {
 	[Fact]

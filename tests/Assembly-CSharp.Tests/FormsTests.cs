@@ -23,7 +23,7 @@ public class FormsTests : LevelScene
 		Until(() => Unfolded(form), "form " + form);
 	}
 
-	// Job 11: a transform box signals the gun button; the button turns the truck into the gun truck, which
+	// A transform box signals the gun button; the button turns the truck into the gun truck, which
 	// locks on a crate and shoots it to pieces; key 3 gives the drill, which wears a wall down; key 4 the
 	// helicopter, which lifts off and climbs on fire; key 1 the truck again.
 	[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 public class GameOverTests : LevelScene
 {
-	// Job 20: GameOver opens the GameOver interface in the empty scene; Restart plays the level again,
+	// GameOver opens the GameOver interface in the empty scene; Restart plays the level again,
 	// Main menu goes to the title screen in the garage.
 	[Fact]
 	public void GameOverRestartsTheLevelOrGoesToTheTitle()

@@ -13,7 +13,7 @@ public class LevelEndTests : LevelScene
 		return Saved().NewPacks[0].worlds[world].levels[level];
 	}
 
-	// Job 13, finish: the completed popup shows the level's coins and the new total; coins and XP are
+	// The completed popup shows the level's coins and the new total; coins and XP are
 	// added, the level is done and the next one unlocked in the save; Next goes to the garage's upgrades.
 	[Fact]
 	public void FinishPaysAndUnlocksTheNextLevel()
@@ -77,7 +77,7 @@ public class LevelEndTests : LevelScene
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 
-	// Job 13, death: the failed popup, the truck held and the HUD gone.
+	// The failed popup, the truck held and the HUD gone.
 	[Fact]
 	public void DeathOpensTheFailedPopup()
 	{
@@ -90,7 +90,7 @@ public class LevelEndTests : LevelScene
 		Assert.Empty(PlayerLoop.exceptions);
 	}
 
-	// Job 13, time out: the out-of-time popup pauses the game; with 30 coins Continue takes them, and
+	// The out-of-time popup pauses the game; with 30 coins Continue takes them, and
 	// after the countdown 10 more seconds run; with fewer it opens the shop instead.
 	[Theory]
 	[InlineData(40)]

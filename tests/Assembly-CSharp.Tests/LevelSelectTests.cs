@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 9: the level select on the round platform.
+// The level select on the round platform.
 public class LevelSelectTests : GarageMenusTest
 {
 	static LevelSelectObjects Panels { get { return GameObject.Find("RoundPlatform").GetComponent<LevelSelectObjects>(); } }

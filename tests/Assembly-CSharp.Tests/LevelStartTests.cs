@@ -3,7 +3,7 @@ using Xunit;
 
 public class LevelStartTests : LevelScene
 {
-	// Job 10: the truck teleports in as the countdown starts and waits for it; then the HUD shows life,
+	// The truck teleports in as the countdown starts and waits for it; then the HUD shows life,
 	// coins, XP, time and the level name, the clock runs, keys and HUD buttons drive the wheels, and the
 	// camera follows the truck.
 	[Fact]

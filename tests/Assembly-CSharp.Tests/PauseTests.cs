@@ -3,7 +3,7 @@ using Xunit;
 
 public class PauseTests : LevelScene
 {
-	// Job 14: the HUD's menu button pauses into the pause popup; Resume closes it and the countdown runs
+	// The HUD's menu button pauses into the pause popup; Resume closes it and the countdown runs
 	// again before play goes on; Menu leaves for the level select in the garage at normal speed.
 	[Fact]
 	public void PauseResumesAfterACountdownOrLeavesForTheLevelSelect()

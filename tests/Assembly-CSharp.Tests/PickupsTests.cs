@@ -8,7 +8,7 @@ public class PickupsTests : LevelScene
 
 	static ICar Car { get { return Level.GetPlayerController(); } }
 
-	// Job 12: coins count on the HUD and fly to it; life, artefact (XP) and time bonus; an obstacle's damage
+	// Coins count on the HUD and fly to it; life, artefact (XP) and time bonus; an obstacle's damage
 	// and a projectile on a crate; the coins taken stay gone when the level is played again; the car dies
 	// when its life runs out.
 	[Fact]

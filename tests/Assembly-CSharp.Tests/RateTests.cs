@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 19, the rate popup, and the typewriter its text (job 17) is written with.
+// The rate popup, and the typewriter its text is written with.
 public class RateTests : GarageScene
 {
 	static GameObject OpenRatePopup()

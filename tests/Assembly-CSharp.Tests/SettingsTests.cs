@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 3, the settings menu: quality, language, volume sliders, pages and the way back.
+// The settings menu: quality, language, volume sliders, pages and the way back.
 public class SettingsTests : GarageScene
 {
 	// A drag of the slider's knob to local x (-1 to 1 spans the volume) through the input manager.

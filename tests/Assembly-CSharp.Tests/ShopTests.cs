@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 8: the shop.
+// The shop.
 public class ShopTests : GarageMenusTest
 {
 	// The confirm popup opens on the purchase; Enter asks the activity to pay (unpaid), Cancel returns.

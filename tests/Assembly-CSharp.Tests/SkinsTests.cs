@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 7: the skins panel of the upgrades screen.
+// The skins panel of the upgrades screen.
 public class SkinsTests : GarageMenusTest
 {
 	static GameObject SkinButton(int skin) { return GameObject.Find("SkinButton_" + skin); }

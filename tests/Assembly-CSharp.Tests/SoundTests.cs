@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 18, sound: GameManager's sound manager on the GUI camera, with the saved volumes.
+// GameManager's sound manager on the GUI camera, with the saved volumes.
 public class SoundTests : Host
 {
 	// Boots from a record with the given volumes, as the program does.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 1, the start: GameManager from the boot scene to its first scene, as examples/Boot runs it.
+// GameManager from the boot scene to its first scene, as examples/Boot runs it.
 public class StartTests : Host
 {
 	[Fact]

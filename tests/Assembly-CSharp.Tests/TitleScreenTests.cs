@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 2, the title screen of the garage: the daily replay bonus, its buttons and the exit confirmation.
+// The title screen of the garage: the daily replay bonus, its buttons and the exit confirmation.
 public class TitleScreenTests : GarageScene
 {
 	static bool Called(string method) { return AndroidJavaObject.calls.Any(c => c.method == method); }

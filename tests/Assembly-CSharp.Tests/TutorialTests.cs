@@ -21,7 +21,7 @@ public class TutorialTests : LevelScene
 		Until(() => GameObject.Find(popup) == null && Time.timeScale == 1, popup + " closed");
 	}
 
-	// Job 16, a first game: the arrow on the acceleration button holds the truck until it is pressed; a gun
+	// A first game: the arrow on the acceleration button holds the truck until it is pressed; a gun
 	// box pauses on the pulsing gun button, then the fire arrow waits for a shot; the first tutorial box
 	// opens the transform popup; the drill box waits for the drill button; the helicopter box for the
 	// helicopter button, then the helicopter popup and the arrow to climb.

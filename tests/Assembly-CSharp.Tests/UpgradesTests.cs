@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 6: the upgrades screen (Upgrades2).
+// The upgrades screen (Upgrades2).
 public class UpgradesTests : GarageMenusTest
 {
 	static GameObject UpgradeButton(int upgrade, int colour)
