@@ -96,17 +96,17 @@ public class CarScriptsManager : MonoBehaviour
 
 		// Only the Drill form shows the drill target, and only the FireTruck form shows the gun
 		// target.
-		if (currentTransform == 2)
+		if (currentTransform == (int)CarType.Drill)
 		{
 			findTargetDrill.gameObject.SetActive(true);
 			findTargetGun.gameObject.SetActive(false);
 		}
-		if (currentTransform == 1)
+		if (currentTransform == (int)CarType.FireTruck)
 		{
 			findTargetDrill.gameObject.SetActive(false);
 			findTargetGun.gameObject.SetActive(true);
 		}
-		if (currentTransform == 3 || currentTransform == 0)
+		if (currentTransform == (int)CarType.Chopper || currentTransform == (int)CarType.Truck)
 		{
 			findTargetDrill.gameObject.SetActive(false);
 			findTargetGun.gameObject.SetActive(false);

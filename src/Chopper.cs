@@ -33,7 +33,7 @@ public class Chopper : GenericCar
 	ITweenAnimation tween;
 
 	bool activateClamp = false;
-    GameObject particleSystem;
+    GameObject dustParticle;
 
 	public override void Start()
 	{
@@ -191,17 +191,17 @@ public class Chopper : GenericCar
     void ActivateParticleSystemHelicopter()
     { 
         Debug.Log("ASTA TRE PUS IN FUNCTIE DE ROTATIA MASINII");
-        particleSystem = Instantiate(Resources.Load("Particles/DustHelicopter")) as GameObject;
-        particleSystem.transform.position = carRigidbody.transform.position;
-        particleSystem.transform.eulerAngles = new Vector3(carRigidbody.transform.eulerAngles.x - 90, carRigidbody.transform.eulerAngles.y, carRigidbody.transform.eulerAngles.z);
+        dustParticle = Instantiate(Resources.Load("Particles/DustHelicopter")) as GameObject;
+        dustParticle.transform.position = carRigidbody.transform.position;
+        dustParticle.transform.eulerAngles = new Vector3(carRigidbody.transform.eulerAngles.x - 90, carRigidbody.transform.eulerAngles.y, carRigidbody.transform.eulerAngles.z);
     
         // Removes each dust after 5 s, also when a second spawn within that time replaces the field.
-        Destroy(particleSystem, 5f);
+        Destroy(dustParticle, 5f);
     }
 
     void DestroyParticleSystemHelicopter()
     {
-        Destroy(particleSystem);
+        Destroy(dustParticle);
     }
 
 	void TweenDone()
@@ -420,12 +420,12 @@ public class Chopper : GenericCar
 
             if (heliEngine.audioSource != null)
             {
-                float len = GameManager.Instance.GetSoundManager().GetFxVolume();
-                if (len > 0) // daca volumul nu e 0
+                float fxVolume = GameManager.Instance.GetSoundManager().GetFxVolume();
+                if (fxVolume > 0) // daca volumul nu e 0
                 {
                     // Raises the engine volume while climbing. Unity keeps AudioSource volume
                     // within 0..1.
-                    heliEngine.audioSource.volume = len + 0.2f;
+                    heliEngine.audioSource.volume = fxVolume + 0.2f;
                 }
 
             }
@@ -453,10 +453,10 @@ public class Chopper : GenericCar
 
             if (heliEngine.audioSource != null)
             {
-                float len = GameManager.Instance.GetSoundManager().GetFxVolume();
-                if (len > 0) // daca volumul nu e 0
+                float fxVolume = GameManager.Instance.GetSoundManager().GetFxVolume();
+                if (fxVolume > 0) // daca volumul nu e 0
                 {
-                    heliEngine.audioSource.volume = len - 0.2f;
+                    heliEngine.audioSource.volume = fxVolume - 0.2f;
                 }
             }
 

@@ -14,11 +14,11 @@ public class Damage : MonoBehaviour
     public float TimeActive = 0f;
     public int damage = 10;
     public GameObject Effect;
-    private float timetemp;
+    private float startTime;
 
     private void Start()
     {
-        timetemp = Time.time;
+        startTime = Time.time;
     }
 
     public void Active()
@@ -39,7 +39,7 @@ public class Damage : MonoBehaviour
         // TimeActive of 0 or less disables the timed detonation.
         if (TimeActive > 0)
         {
-            if (Time.time >= timetemp + TimeActive)
+            if (Time.time >= startTime + TimeActive)
             {
                 Active();
             }

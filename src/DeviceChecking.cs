@@ -91,16 +91,16 @@ public class DeviceChecking : MonoBehaviour
 	//ex: SystemInfo.operatingSystem="Android OS 4.4.2 / API-19 (KOT49H/A910FXXEQK4), 1024MB" the return value will be 19
 	private int getAPIFromString(string operatingSystem)
 	{
-		int api =operatingSystem.IndexOf("API-");
-		if(api==-1)
+		int apiIndex =operatingSystem.IndexOf("API-");
+		if(apiIndex==-1)
 		{
 			return -1;
 		}		
 		// Takes exactly two characters after "API-", so a one-digit level followed by a non-digit
 		// fails to parse and yields -1.
-		string ss = operatingSystem.Substring(api+4,2);
+		string apiDigits = operatingSystem.Substring(apiIndex+4,2);
 		int number = 0;
-        bool isNumber = int.TryParse(ss, out number);
+        bool isNumber = int.TryParse(apiDigits, out number);
         if (isNumber)
         {
             return number;

@@ -55,7 +55,7 @@ public class Drill : WheelCar
 		}
 
 		// Upgrade slot 2 is the one this vehicle reads; SetWheelsParent reads the same slot.
-		carUpgrade = gameStatus.GetCarUpgrade (2);
+		carUpgrade = gameStatus.GetCarUpgrade ((int)CarType.Drill);
 		
 		float[] upgradeSpeed = { 50, 55, 60, 65, 70, 75, 80, 85 };
 		damageDrillArray = new float[]{ 1, 2, 3, 4, 5, 6, 7, 8 };
@@ -307,7 +307,7 @@ public class Drill : WheelCar
 		initializeWheels.wheelsRR.localScale = new Vector3(1,1,1);
 
 		gameStatus = GameManager.Instance.GetGameStatus ();
-		carUpgrade = gameStatus.GetCarUpgrade (2);
+		carUpgrade = gameStatus.GetCarUpgrade ((int)CarType.Drill);
 		// On upgrade 2, wheel children named with "Heli" are hidden.
 		if(this.carUpgrade.currentUpgrade == 2)
 		{

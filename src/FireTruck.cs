@@ -84,7 +84,7 @@ public class FireTruck : WheelCar
 		}
 		
 		//Base car upgrade engine.
-		carUpgrade = gameStatus.GetCarUpgrade(1);
+		carUpgrade = gameStatus.GetCarUpgrade((int)CarType.FireTruck);
 		
 		engine = new WheelCarProperties(50f,100f,150f);
 		
@@ -461,7 +461,7 @@ public class FireTruck : WheelCar
 		initializeWheels.wheelsRR.localScale = new Vector3(1,1,1);
 		
 		gameStatus = Singleton<GameManager>.Instance.GetGameStatus();
-		carUpgrade = gameStatus.GetCarUpgrade(1);
+		carUpgrade = gameStatus.GetCarUpgrade((int)CarType.FireTruck);
 		
 		if(carUpgrade.currentUpgrade == 2)//if car is flying car
 		{
@@ -738,10 +738,10 @@ public class FireTruck : WheelCar
 				
 				
 				// Heading to the target in degrees on the x/z plane, measured from the turret
-				// base. The constant is pi, used to convert radians to degrees.
-				float angle =  Mathf.Atan2(turretBaseZ.transform.position.z - objectForHit.position.z, turretBaseZ.transform.position.x - objectForHit.position.x) * 180 / 3.1415927f;
+				// base.
+				float angle =  Mathf.Atan2(turretBaseZ.transform.position.z - objectForHit.position.z, turretBaseZ.transform.position.x - objectForHit.position.x) * 180 / Mathf.PI;
 				
-				float turretGunRotation = Mathf.Atan2( turretArmX.transform.position.z - objectForHit.position.z, turretArmX.transform.position.y - objectForHit.position.y) * 180 / 3.1415927f;
+				float turretGunRotation = Mathf.Atan2( turretArmX.transform.position.z - objectForHit.position.z, turretArmX.transform.position.y - objectForHit.position.y) * 180 / Mathf.PI;
 				
 				float recieveTurretXRotation = turretArmX.transform.localEulerAngles.x;
 				float recieveTurretZRotation = turretBaseZ.transform.localEulerAngles.z;
@@ -749,26 +749,26 @@ public class FireTruck : WheelCar
 				
 				// Elevation in degrees, adjusted by 44 and by the truck's own pitch, then wrapped
 				// into the range -360..360. Only values from -90 to -40 are tracked directly.
-				float aa = 44 + turretGunRotation - transform.localEulerAngles.x;
+				float elevation = 44 + turretGunRotation - transform.localEulerAngles.x;
 			
-				if (aa < -360)
+				if (elevation < -360)
 				{
-					aa += 360;
+					elevation += 360;
 				}
-				if (aa > 360)
+				if (elevation > 360)
 				{
-					aa -= 360;
+					elevation -= 360;
 				}
-				// When the target is too low (aa above -40), the arm eases toward the -40 limit
+				// When the target is too low (elevation above -40), the arm eases toward the -40 limit
 				// instead.
-				if( aa > -40)
+				if( elevation > -40)
 				{
 					recieveTurretXRotation = Mathf.LerpAngle(recieveTurretXRotation,-40,Time.deltaTime * lerpTurretSpeed);
 				}
 				
-				if(aa <= -40 && aa >= -90)
+				if(elevation <= -40 && elevation >= -90)
 				{
-					recieveTurretXRotation = Mathf.LerpAngle(recieveTurretXRotation,aa,Time.deltaTime * lerpTurretSpeed);
+					recieveTurretXRotation = Mathf.LerpAngle(recieveTurretXRotation,elevation,Time.deltaTime * lerpTurretSpeed);
 				}
 				else
 				{

@@ -76,7 +76,7 @@ public class GameManager : Singleton<GameManager>
         
         // Keeps the screen awake during play, which is driven by tilt and touch without steady
         // input.
-        Screen.sleepTimeout=(int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout=SleepTimeout.NeverSleep;
 
         DebugMessages.printToScreen=onScreenDebug;
         if(onScreenDebug){

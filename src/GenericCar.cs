@@ -224,8 +224,8 @@ public abstract class GenericCar : MonoBehaviour, ICar
 			transform.rigidbody.AddExplosionForce(100000, transform.position, 10, 6);
 		#endregion
 		#region Explosion
-			GameObject o = Instantiate(Resources.Load("Particles/Explosion_Fire")) as GameObject;
-			o.transform.position = GameObject.Find("BodyCollider").transform.position;
+			GameObject explosion = Instantiate(Resources.Load("Particles/Explosion_Fire")) as GameObject;
+			explosion.transform.position = GameObject.Find("BodyCollider").transform.position;
 		#endregion
 	}
 

@@ -423,47 +423,47 @@ public class InGameInterfaceView : GenericInterfaceView
 		powerEffect.transform.localPosition=Vector3.zero;
 		powerEffect.transform.localScale=Vector3.one;
 
-		float time1=0;
+		float lastSecondTime=0;
 		
-		float time2=0;
+		float lastFrameTime=0;
 
-		int temp1=10;
+		int secondsLeft=10;
 
-		int temp2=1;
+		int frameIndex=1;
 
 		SpriteRenderer sr = powerEffect.GetComponentInChildren<SpriteRenderer>();
 
 		TextMesh tm = powerEffect.GetComponentInChildren<TextMesh>();
 
-		time1=Time.time;
-		time2=time1;
+		lastSecondTime=Time.time;
+		lastFrameTime=lastSecondTime;
 
 	
 		while(true)
 		{
-			if((Time.time-time1)>=1)
+			if((Time.time-lastSecondTime)>=1)
 			{
-				temp1--;
-				if(temp1==0)
+				secondsLeft--;
+				if(secondsLeft==0)
 				{
 					break;
 				}
-				time1=Time.time;
+				lastSecondTime=Time.time;
 				// The label counts down once per second from 9; the loop ends when the count
 				// reaches 0, about ten seconds after the boost starts.
-				tm.text=string.Format("速度增加20%,攻击力增加20%,剩余{0}s",temp1.ToString());
+				tm.text=string.Format("速度增加20%,攻击力增加20%,剩余{0}s",secondsLeft.ToString());
 			}
-			if(Time.time-time2>=0.1f)
+			if(Time.time-lastFrameTime>=0.1f)
 			{
-				temp2++;
-				if(temp2==10)
+				frameIndex++;
+				if(frameIndex==10)
 				{
-					temp2=1;
+					frameIndex=1;
 				}
-				time2=Time.time;
+				lastFrameTime=Time.time;
 				// The sprite index cycles 2 through 9 and back to 1 every tenth of a second, so
 				// frames "Effects/02" to "Effects/09" are loaded in turn.
-				sr.sprite=Resources.Load<Sprite>("Effects/0"+temp2.ToString());
+				sr.sprite=Resources.Load<Sprite>("Effects/0"+frameIndex.ToString());
 			}
 			yield return new WaitForSeconds(0.1f);
 

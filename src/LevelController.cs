@@ -251,7 +251,7 @@ public class LevelController : Singleton<LevelController>, ILevelController
 
         // Truck is hidden, frozen and wheel-less until TeleportParticles shows it, giving the look
         // of teleporting in.
-        meshRenderer = (SkinnedMeshRenderer[])bodyCar.GetComponentsInChildren<SkinnedMeshRenderer>();
+        meshRenderer = bodyCar.GetComponentsInChildren<SkinnedMeshRenderer>();
 
         foreach (SkinnedMeshRenderer skin in meshRenderer)
         {
@@ -315,25 +315,25 @@ public class LevelController : Singleton<LevelController>, ILevelController
         }
         else
         {
-            for (int totalCoins = allCoins.Length - 1; totalCoins >= 0; totalCoins--)
+            for (int coin = allCoins.Length - 1; coin >= 0; coin--)
             {
-                bool shouldReturn = false;
+                bool isRemaining = false;
 
                 for (int remaining = 0; remaining < remainingCoins.Count; remaining++)
                 {
                     // Exact Vector3 equality; a coin moved even slightly from its saved spot is
                     // treated as collected and destroyed.
-                    if (allCoins[totalCoins].transform.position == remainingCoins[remaining])
+                    if (allCoins[coin].transform.position == remainingCoins[remaining])
                     {
-                        shouldReturn = true;
+                        isRemaining = true;
                         break;
                     }
                 }
-                if (!shouldReturn)
+                if (!isRemaining)
                 {
-                    if (allCoins[totalCoins].name == "Coins")
+                    if (allCoins[coin].name == "Coins")
                     {
-                        Destroy( allCoins[totalCoins] );
+                        Destroy( allCoins[coin] );
                     }
                 }
             }

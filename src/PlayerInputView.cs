@@ -222,8 +222,7 @@ public class PlayerInputView : MonoBehaviour
             }
             if (changeNames)
             {
-                string oldTransformMode = CarTransforms.Truck.ToString();
-                currentTransformButton.name = oldTransformMode + "Button";
+                currentTransformButton.name = CarTransforms.Truck.ToString() + "Button";
             }
             for (int i = 0; i < buttons.Length; i++)
             {
@@ -311,21 +310,21 @@ public class PlayerInputView : MonoBehaviour
         {
             // While the saved tutorial flag is set, the click counts only in the matching tutorial
             // step; once the flag is cleared, it counts only outside tutorials.
-            bool flag = false;
+            bool canTransform = false;
             if (GameManager.Instance.GetGameStatus().savedProperties.showFireTutorial)
             {
                 if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_gun)
                 {
                     LevelController.Instance.tutorialManager.DestroyFireArrow();
                     LevelController.Instance.GoOnGameExitTutorial();
-                    flag = true;
+                    canTransform = true;
                 }
             }
             else if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
-                flag = true;
+                canTransform = true;
             }
-            if (flag && !GameObject.Find("TimeCounter(Clone)"))
+            if (canTransform && !GameObject.Find("TimeCounter(Clone)"))
             {
                 //如果第一次到拿机关獭就显示火界
                 if (showFireTutorial)
@@ -344,7 +343,7 @@ public class PlayerInputView : MonoBehaviour
         // 如果点击的是drillbutton
         if (button.name == TransformButtons.DrillButton.ToString())
         {
-            bool flag = false;
+            bool canTransform = false;
             if (GameManager.Instance.GetGameStatus().savedProperties.showDrillTutorial)
             {
                 if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_drill)
@@ -353,14 +352,14 @@ public class PlayerInputView : MonoBehaviour
                     // skip this tutorial.
                     GameManager.Instance.GetGameStatus().savedProperties.showDrillTutorial = false;
                     LevelController.Instance.GoOnGameExitTutorial();
-                    flag = true;
+                    canTransform = true;
                 }
             }
             else if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
-                flag = true;
+                canTransform = true;
             }
-            if (flag && !GameObject.Find("TimeCounter(Clone)"))
+            if (canTransform && !GameObject.Find("TimeCounter(Clone)"))
             {
                 GameManager.Instance.GetSoundManager().AddFxSound(SoundNames.HUD_ButtonTransform);
                 currentTransformButton = button;
@@ -371,7 +370,7 @@ public class PlayerInputView : MonoBehaviour
         // 如果点击的是heliButton
         if (button.name == TransformButtons.HelicopterButton.ToString())
         {
-            bool flag = false;
+            bool canTransform = false;
             if (GameManager.Instance.GetGameStatus().savedProperties.showChopperTutorial)
             {
                 if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_heli)
@@ -380,14 +379,14 @@ public class PlayerInputView : MonoBehaviour
                     LevelController.Instance.GoOnGameExitTutorial();
                     // Invoke runs by method name, so renaming LasterShowUp breaks this silently.
                     Invoke("LasterShowUp", 2.0f);
-                    flag = true;
+                    canTransform = true;
                 }
             }
             else if (LevelController.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
-                flag = true;
+                canTransform = true;
             }
-            if (flag && !GameObject.Find("TimeCounter(Clone)"))
+            if (canTransform && !GameObject.Find("TimeCounter(Clone)"))
             {
                 GameManager.Instance.GetSoundManager().AddFxSound(SoundNames.HUD_ButtonTransform);
                 currentTransformButton = button;
@@ -442,7 +441,7 @@ public class PlayerInputView : MonoBehaviour
             {
                 Time.timeScale = 1;
                 LevelController.Instance.GoOnGameExitTutorial();
-                StartCoroutine(autoAddForceLeft(1f));
+                StartCoroutine(AutoMoveRight(1f));
                 
             }
             else if (LevelController.Instance.IsTutorial && LevelController.Instance.WhatTutorialType == TutorialType.tutorial_up)
@@ -456,7 +455,7 @@ public class PlayerInputView : MonoBehaviour
     /// <summary>
     /// Sends a right input each frame until the elapsed time passes the given value, then stops.
     /// </summary>
-    IEnumerator autoAddForceLeft(float time)
+    IEnumerator AutoMoveRight(float time)
     {
         float timeCurrent = 0;
         while(timeCurrent<=time)

@@ -163,7 +163,7 @@ public class SelectLevelController : GenericMenuInterfaceController
 			this.currentWorld = this.currentLevelPropetries.currentWorld;
 			this.currentLevel = this.currentLevelPropetries.currentLevel + 1;
 			this.CheckWorldStatus();
-			this.RotateRight(this.platform2ToRotate, (float)this.currentWorld * this.angleWorld);
+			this.RotateRight(this.platform2ToRotate, this.currentWorld * this.angleWorld);
 		}
 		else
 		{
@@ -185,7 +185,7 @@ public class SelectLevelController : GenericMenuInterfaceController
 			this.step[0] = true;
 			this.step[1] = false;
 			this.step[2] = false;
-			this.RotateRight(this.platform1ToRotate, (float)this.currentPack * this.anglePack);
+			this.RotateRight(this.platform1ToRotate, this.currentPack * this.anglePack);
 		}
 
 		// For the first pack the story flag comes from saved properties and is cleared at once, so
@@ -371,8 +371,7 @@ public class SelectLevelController : GenericMenuInterfaceController
 		// limits the scheme to single-digit pack numbers.
 		if (button.name.Contains("UnLock"))
 		{
-			string text = button.name.Substring(button.name.Length - 1, 1);
-			this.packId = int.Parse(text) - 1;
+			this.packId = int.Parse(button.name.Substring(button.name.Length - 1, 1)) - 1;
 			Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.Buttons_Small, false);
 			this.selectLevelView.DisableGenericInterfaceView();
 			Singleton<GameManager>.Instance.GetAssetLoader().LoadPopup(PopupNames.UnLockPackage_Popup.ToString(), base.gameObject);
@@ -575,7 +574,7 @@ public class SelectLevelController : GenericMenuInterfaceController
 			yield return null;
 		}
 		this.platform2ToRotate.transform.localEulerAngles = Vector3.zero;
-		this.RotateRight(this.platform2ToRotate, (float)this.currentWorld * this.angleWorld);
+		this.RotateRight(this.platform2ToRotate, this.currentWorld * this.angleWorld);
 		yield break;
 	}
 
@@ -593,7 +592,7 @@ public class SelectLevelController : GenericMenuInterfaceController
 		this.platform1ToRotate.transform.localEulerAngles = Vector3.zero;
 		this.currentPack = 0;
 		this.gameStatus.showPack = true;
-		this.RotateRight(this.platform1ToRotate, (float)this.currentPack * this.anglePack);
+		this.RotateRight(this.platform1ToRotate, this.currentPack * this.anglePack);
 		yield break;
 	}
 
@@ -669,7 +668,7 @@ public class SelectLevelController : GenericMenuInterfaceController
 		Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.LS_RotatePanel, false);
 		this.DisableSelectLevelController();
 		this.CheckPackStatus();
-		this.resetWorld(packId);
+		this.EnablePackCollider(packId);
 		this.TweenComplete();
 		this.ReturnView();
 	}
@@ -825,18 +824,18 @@ public class SelectLevelController : GenericMenuInterfaceController
 	/// </summary>
 	private void ActivatePackObjects(int next)
 	{
-		int num = this.currentPack - 1 - next;
-		if (num >= this.gameStatus.AllPacks.Count)
+		int neighbour = this.currentPack - 1 - next;
+		if (neighbour >= this.gameStatus.AllPacks.Count)
 		{
-			num = 0;
+			neighbour = 0;
 		}
-		if (num < 0)
+		if (neighbour < 0)
 		{
-			num = this.gameStatus.AllPacks.Count - 1;
+			neighbour = this.gameStatus.AllPacks.Count - 1;
 		}
 		for (int i = 0; i < this.gameStatus.AllPacks.Count; i++)
 		{
-			if (i == this.currentPack - 1 || i == num)
+			if (i == this.currentPack - 1 || i == neighbour)
 			{
 				this.levelSelectObjects.levelSelectPacks[i].text.SetActive(true);
 				this.levelSelectObjects.levelSelectPacks[i].packText.SetActive(true);
@@ -871,18 +870,18 @@ public class SelectLevelController : GenericMenuInterfaceController
 	/// </summary>
 	private void ActivateWorldObjects(int next)
 	{
-		int num = this.currentWorld - 1 - next;
-		if (num >= this.gameStatus.AllPacks[this.currentPack - 1].worlds.Count)
+		int neighbour = this.currentWorld - 1 - next;
+		if (neighbour >= this.gameStatus.AllPacks[this.currentPack - 1].worlds.Count)
 		{
-			num = 0;
+			neighbour = 0;
 		}
-		if (num < 0)
+		if (neighbour < 0)
 		{
-			num = this.gameStatus.AllPacks[this.currentPack - 1].worlds.Count - 1;
+			neighbour = this.gameStatus.AllPacks[this.currentPack - 1].worlds.Count - 1;
 		}
 		for (int i = 0; i < this.gameStatus.AllPacks[this.currentPack - 1].worlds.Count; i++)
 		{
-			if (i == this.currentWorld - 1 || i == num)
+			if (i == this.currentWorld - 1 || i == neighbour)
 			{
 				this.levelSelectObjects.levelSelectWorld[i].titleText.SetActive(true);
 				this.levelSelectObjects.levelSelectWorld[i].bg.renderer.material.SetColor("_TintColor", new Color(1f, 1f, 1f, 0.463f));
@@ -897,9 +896,9 @@ public class SelectLevelController : GenericMenuInterfaceController
 		}
 	}
 
-	private void resetWorld(int currentpack)
+	private void EnablePackCollider(int pack)
 	{
-		this.levelSelectObjects.levelSelectPacks[currentpack].collider.enabled = true;
+		this.levelSelectObjects.levelSelectPacks[pack].collider.enabled = true;
 	}
 
 	/// <summary>

@@ -253,7 +253,7 @@ public class SettingsController : GenericMenuInterfaceController
 		
 		// values holds the enum values in order, so the index maps back to a language even if the
 		// enum values are not 0..n-1.
-		TextManager.currentLanguage = (SuportedLanguages)(int)values.GetValue(currentLanguageIndex);
+		TextManager.currentLanguage = (SuportedLanguages)values.GetValue(currentLanguageIndex);
 		
 		gameStatus.savedProperties.language = (int)TextManager.currentLanguage;
 		// Persists straight away, unlike the volume handlers, which only update savedProperties.

@@ -555,8 +555,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
         TextMesh mesh = Singleton<MenuController>.Instance.upgradesMenu.transform.Find("CenterElements/QuickSecondUpgrades/QuickButtonText").GetComponent<TextMesh>();
         if (type == 0)
         {
-            var text = Singleton<GameManager>.Instance.GetTextmanager().GetText("quick_id");
-            mesh.text = text;
+            mesh.text = Singleton<GameManager>.Instance.GetTextmanager().GetText("quick_id");
 
             if (Singleton<GameManager>.Instance.GetGameStatus().isMaxByCurrentCar(MenuCarTransformManager.currentTransform))
             {
@@ -571,8 +570,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
         }
         else
         {
-            var text = Singleton<GameManager>.Instance.GetTextmanager().GetText("quick_idd");
-            mesh.text = text;
+            mesh.text = Singleton<GameManager>.Instance.GetTextmanager().GetText("quick_idd");
 
             if(Singleton<GameManager>.Instance.GetGameStatus().isAllSkinsUnLock())
             {

@@ -154,10 +154,10 @@ public class Upgrades2View : GenericMenuInterfaceView
             DisableGenericInterfaceClicks();
             Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.Skins_SelectSkin);
             // Expects a name like "SkinButton_3". A name with no '_' throws on [1], and a
-            // non-numeric part leaves tmpInt at 0, which selects skin 0.
-            int tmpInt;
-            int.TryParse(button.name.Split('_')[1], out tmpInt);
-            upgradesController.SetSkin(tmpInt);
+            // non-numeric part leaves skinIndex at 0, which selects skin 0.
+            int skinIndex;
+            int.TryParse(button.name.Split('_')[1], out skinIndex);
+            upgradesController.SetSkin(skinIndex);
         }
         if (button.name == AllButtons.Normal_0_Trans_Button.ToString())
         {

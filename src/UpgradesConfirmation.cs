@@ -49,12 +49,12 @@ public class UpgradesConfirmation : MonoBehaviour {
     IEnumerator Initialize(string price, string name, bool showShop, int currentSkin) 
     {
         instance = this;
-        GameObject temp = GameObject.Find("PriceNumberText");
+        GameObject priceNumberObject = GameObject.Find("PriceNumberText");
 
         //Look for the purhcase number field 
-        while(temp == null)
+        while(priceNumberObject == null)
         {
-            temp = GameObject.Find("PriceNumberText");
+            priceNumberObject = GameObject.Find("PriceNumberText");
             yield return null;
         }
         cancelButton = GameObject.Find("CancelButton_BG");
@@ -97,7 +97,7 @@ public class UpgradesConfirmation : MonoBehaviour {
             textmanager.GetTextToMatchCollider(TextIds.buy_id.ToString(), buyButtonText);
         }
 
-        priceNumberText = temp.GetComponent<TextMesh>();
+        priceNumberText = priceNumberObject.GetComponent<TextMesh>();
 
         if (price == "-1")
         {
