@@ -134,9 +134,9 @@ public class FireTruck : WheelCar
 				Debug.LogError("turretGun Not Found");
 				yield return null;
 			}
-			secondPointFireDirection = FindDirection("SecondPointDirection");
+			secondPointFireDirection = GeneralFunctions.FindComponent<Transform>("SecondPointDirection");
 		  while (secondPointFireDirection == null) {
-			secondPointFireDirection = FindDirection("SecondPointDirection");
+			secondPointFireDirection = GeneralFunctions.FindComponent<Transform>("SecondPointDirection");
 			Debug.LogError ("secondPointFireDirection Not Found");
 			yield return null;
 		  }
@@ -192,18 +192,18 @@ public class FireTruck : WheelCar
 				yield return null;
 			}
 			
-			secondPointFireDirection = FindDirection("SecondPointDirection001");
+			secondPointFireDirection = GeneralFunctions.FindComponent<Transform>("SecondPointDirection001");
 			while(secondPointFireDirection == null)
 			{
-				secondPointFireDirection = FindDirection("SecondPointDirection001");
+				secondPointFireDirection = GeneralFunctions.FindComponent<Transform>("SecondPointDirection001");
 				Debug.LogError("secondPointFireDirection Not Found");
 				yield return null;
 			}
 			
-			secondPointFireDirection002 = FindDirection("SecondPointDirection002");
+			secondPointFireDirection002 = GeneralFunctions.FindComponent<Transform>("SecondPointDirection002");
 			while(secondPointFireDirection002 == null)
 			{
-				secondPointFireDirection002 = FindDirection("SecondPointDirection002");
+				secondPointFireDirection002 = GeneralFunctions.FindComponent<Transform>("SecondPointDirection002");
 				Debug.LogError("secondPointFireDirection Not Found");
 				yield return null;
 			}
@@ -248,10 +248,10 @@ public class FireTruck : WheelCar
 				Debug.LogError("Cylinder242 Not Found");
 				yield return null;
 			}
-			secondPointFireDirection = FindDirection("SecondPointDirection");
+			secondPointFireDirection = GeneralFunctions.FindComponent<Transform>("SecondPointDirection");
 			while(secondPointFireDirection == null)
 			{
-				secondPointFireDirection = FindDirection("SecondPointDirection");
+				secondPointFireDirection = GeneralFunctions.FindComponent<Transform>("SecondPointDirection");
 				Debug.LogError("secondPointFireDirection Not Found");
 				yield return null;
 			}
@@ -309,13 +309,6 @@ public class FireTruck : WheelCar
 		TargetLockedTexture = (Texture2D)Instantiate(Resources.Load("Textures/TargetLock"));
 		
 		TargetLifeTexture = Resources.Load("Textures/ObjectLife") as Texture2D;
-	}
-	
-	// The fire direction, or null while its object is not in the scene yet.
-	Transform FindDirection(string name)
-	{
-		GameObject direction = GameObject.Find(name);
-		return direction != null ? direction.transform : null;
 	}
 	
 	void OnEnable()

@@ -13,6 +13,13 @@ public class GeneralFunctions : MonoBehaviour
 	{
 		Handheld.StopActivityIndicator ();
 	}
+
+	// The component of the object with this name, or null while no such object is in the scene.
+	public static T FindComponent<T>(string name) where T : Component
+	{
+		GameObject found = GameObject.Find(name);
+		return found != null ? found.GetComponent<T>() : null;
+	}
 	
 	public static bool IsMobile()
 	{	

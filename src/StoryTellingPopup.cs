@@ -60,11 +60,11 @@ public class StoryTellingPopup : GenericPopup
 	/// <returns>The text.</returns>
 	IEnumerator InitalizeText()
 	{
-		storyText = FindStoryText();
+		storyText = GeneralFunctions.FindComponent<TextMesh>("StoryPopupText");
 
 		while(storyText == null)
 		{
-			storyText = FindStoryText();
+			storyText = GeneralFunctions.FindComponent<TextMesh>("StoryPopupText");
 			Debug.LogError("STORY Not Found");
 			yield return null;
 		}
@@ -127,12 +127,6 @@ public class StoryTellingPopup : GenericPopup
 
 	}
 
-	TextMesh FindStoryText()
-	{
-		GameObject textObject = GameObject.Find("StoryPopupText");
-		return textObject != null ? textObject.GetComponent<TextMesh>() : null;
-	}
-	
 	/// <summary>
 	/// Performs the click actions.
 	/// </summary>

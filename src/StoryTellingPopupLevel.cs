@@ -47,11 +47,11 @@ public class StoryTellingPopupLevel : GenericPopup
 	/// <returns>The text.</returns>
 	IEnumerator InitalizeText()
 	{
-		storyText = FindPopupText();
+		storyText = GeneralFunctions.FindComponent<TextMesh>("PopupText");
 		
 		while (storyText == null)
 		{
-			storyText = FindPopupText();
+			storyText = GeneralFunctions.FindComponent<TextMesh>("PopupText");
 			Debug.LogError("STORY Not Found");
 			yield return null;
 		}
@@ -60,12 +60,6 @@ public class StoryTellingPopupLevel : GenericPopup
 		storyText.gameObject.GetComponent<RetroPrinterScriptBasic>().StartWriteText(textList);
 	}
 
-	TextMesh FindPopupText()
-	{
-		GameObject textObject = GameObject.Find("PopupText");
-		return textObject != null ? textObject.GetComponent<TextMesh>() : null;
-	}
-	
 	/// <summary>
 	/// Performs the click actions.
 	/// </summary>
