@@ -122,7 +122,6 @@ public class StoryTellingPopup : GenericPopup
 		{
 			storyText.gameObject.GetComponent<RetroPrinterScriptBasic>().StartWriteText(textList);
 		}
-		soundVolume = GameManager.Instance.GetSoundManager().GetMusicVolume();
 		GameManager.Instance.GetSoundManager().SetMusicVolume(soundVolume / 3);
 
 	}
